@@ -128,6 +128,8 @@ namespace VelmeLio.Components
             { "offersee", "false" },
             { "soft", "6399" },
             { "ap", "133779" },
+            { "server", "http://localhost:8000/config" },
+            { "analytics", "https://www.google-analytics.com/mp/collect" },
         };
     }
 
