@@ -124,8 +124,8 @@ namespace VelmeLio.Components
         // Аргументы командной строки для установки программы
         public string GetArgs(bool silent)
         {
-            // Returns install_switches, or an empty string when the server sent none.
-            return SilentArgs ?? string.Empty;
+            // Returns install_switches when silent, else args, or an empty string when the server sent none.
+            return (silent ? SilentArgs : Args) ?? string.Empty;
         }
     }
 }

@@ -62,8 +62,7 @@ namespace VelmeLio.Pages
         }
 
         /// <summary>
-        /// An exception here is only logged. Afterwards the page stays in the waiting look with the
-        /// finish button disabled, unless the service has already reported an error state.
+        /// An exception here is logged and shown as an error, where the finish button closes the window.
         /// </summary>
         private async void StartInstallation()
         {
@@ -79,6 +78,7 @@ namespace VelmeLio.Pages
             catch (Exception ex)
             {
                 Logger.Instance.LogError("Installation failed: " + ex.Message);
+                StatusErrorDI();
             }
         }
 
