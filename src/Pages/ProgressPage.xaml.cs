@@ -35,7 +35,7 @@ namespace VelmeLio.Pages
         {
             base.OnStart();
             InitTexts();
-            titledaiText.Text = AppText.Text["HeaderDownloadAndIntsall"];
+            titleDownloadInstallText.Text = AppText.Text["HeaderDownloadAndIntsall"];
             logoSoft.Source = Item.Logo;
             StartInstallation();
         }
@@ -78,7 +78,7 @@ namespace VelmeLio.Pages
             catch (Exception ex)
             {
                 Logger.Instance.LogError("Installation failed: " + ex.Message);
-                StatusErrorDI();
+                StatusErrorDownloadInstall();
             }
         }
 
@@ -129,11 +129,11 @@ namespace VelmeLio.Pages
                         break;
                     case InstallState.ErrorDownload:
                         GAnalytics.Happened(Events.PreselectedSoftErrorDownloading(Item.Name));
-                        StatusErrorDI();
+                        StatusErrorDownloadInstall();
                         break;
                     case InstallState.ErrorInstallation:
                         GAnalytics.Happened(Events.PreselectedSoftErrorInstalling(Item.Name));
-                        StatusErrorDI();
+                        StatusErrorDownloadInstall();
                         break;
                 }
 
@@ -145,7 +145,7 @@ namespace VelmeLio.Pages
         /// Download and install failures share this view: a generic error text with the hint
         /// cleared.
         /// </summary>
-        private void StatusErrorDI()
+        private void StatusErrorDownloadInstall()
         {
             ErrorSetup(true);
             commentText.Text = "";
